@@ -37,6 +37,7 @@ public class Ability : MonoBehaviour
     }
     public void ActivateAbility()
     {
+        CallAability();
     }
     public virtual void CallAability() { Debug.LogWarning("CallAbility function has no realization!"); }
 

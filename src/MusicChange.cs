@@ -33,15 +33,15 @@ public class MusicChange : MonoBehaviour
         {
             musciPlayer.clip = clips[currentClip];
             musciPlayer.Play();
-        }
-        
-        if(currentClip + 1 < clips.Length)
-        {
-            currentClip++;
-        } 
-        else
-        {
-            currentClip = 0;
+
+            if(currentClip + 1 < clips.Length)
+            {
+                currentClip++;
+            } 
+            else
+            {
+                currentClip = 0;
+            }
         }
     }
 }

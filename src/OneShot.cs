@@ -41,6 +41,7 @@ public class OneShot : Ability
     {
         damageArea.damage = damage;
         bloodModeEffect.Play();
+        Instantiate(rageModeSound);
         
         yield return new WaitForSeconds(abilityDuration);
 

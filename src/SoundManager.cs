@@ -31,9 +31,31 @@ public class SoundManager : MonoBehaviour
     public void PlaySound(AudioClip clipToPlay)
     {
         bool isFree = freeSources.Length > 0;
+        GameObject source = isFree ? freeSources[0] : new GameObject("Sound source");
+        if (isFree)
+            freeSources = freeSources[1..];
+        else
+        {
+            source.transform.parent = transform;
+            source.AddComponent<AudioSource>();
+        }
+        activeSources = [.. activeSources, source];
+
+        AudioSource audioSource = source.GetComponent<AudioSource>();
+        audioSource.clip = clipToPlay;
+        audioSource.Play();
     }
 
     private void Awake()
     {
+        freeSources = new GameObject[0];
+        activeSources = new GameObject[0];
+    }
+
+    private void FixedUpdate()
+    {
+        GameObject[] ended = System.Array.FindAll(activeSources, source => !source.GetComponent<AudioSource>().isPlaying);
+        activeSources = System.Array.FindAll(activeSources, source => source.GetComponent<AudioSource>().isPlaying);
+        freeSources = [.. freeSources, .. ended];
     }
 }

@@ -27,5 +27,7 @@ public abstract class LevelTest
 
     protected static T Player<T>() => Level.Player.GetComponent<T>();
 
+    protected static GameObject Find(string name) => Resources.FindObjectsOfTypeAll(typeof(Transform)).Select(t => ((Transform)t).gameObject).First(g => g.name == name);
+
     protected static int Count(string name) => Resources.FindObjectsOfTypeAll(typeof(Transform)).Count(t => ((Transform)t).gameObject.name == name);
 }
