@@ -25,8 +25,9 @@ public class WorldTests : LevelTest
 
         Level.Set(walker, ("weights", new[] { 0, 0, 1 }));
         Run("wait 240");
-        while (!walker.isWaiting)
-            Run("wait 1");
+        for (int i = 0; i < 200 && !walker.isWaiting; i++)
+            Engine.Step();
+        Assert.True(walker.isWaiting);
         Vector2 spot = walker.transform.position;
         Assert.InRange(spot.x, 7, 9);
         Assert.InRange(spot.y, -1, 1);
@@ -54,7 +55,7 @@ public class WorldTests : LevelTest
         Run("wait 1");
         Assert.Equal("00:29", text.text);
 
-        while (timer.IsGoing)
+        for (int i = 0; i < 1600 && timer.IsGoing; i++)
             Engine.Step();
         Assert.Equal(sounds + 1, Count("TimeEndSound"));
         Assert.Equal(0.5f, music.pitch);
@@ -84,7 +85,7 @@ public class WorldTests : LevelTest
         Assert.Equal(0.2f, bar.fillAmount, 3);
         Die(Level.Walkers[1]);
         Die(Level.Walkers[2]);
-        while (Soldiers().Count == 0)
+        for (int i = 0; i < 1600 && Soldiers().Count == 0; i++)
             Engine.Step();
         Soldiers().ForEach(Die);
         Run("wait 1");
