@@ -19,7 +19,7 @@ public class BeiginTextHide : MonoBehaviour
         while(spriteRenderer.color.a >= 0)
         {
             // Eases 20% of the way to transparent every frame.
-            spriteRenderer.color = Color.Lerp(spriteRenderer.color, new Color(255, 255, 255, 0), 0.2f);
+            spriteRenderer.color = Color.Lerp(spriteRenderer.color, new Color(1, 1, 1, 0), 0.2f);
             yield return null;
         }
     }

@@ -17,6 +17,7 @@ public class BloodCounter : MonoBehaviour
     [SerializeField] private Image image;
     [SerializeField] private Sprite goldBar;
     private GameObject endSound;
+    private bool isEnded;
 
     private void Awake()
     {
@@ -34,6 +35,9 @@ public class BloodCounter : MonoBehaviour
 
     private void EveryBodyKilled()
     {
+        if (isEnded)
+            return;
+        isEnded = true;
         image.sprite = goldBar;
         Instantiate(endSound);
     }
@@ -52,7 +56,7 @@ public class BloodCounter : MonoBehaviour
     {
         if(killed + 1 <= countOfPeople)
             killed += 1;
-        else
+        else if (!isEnded)
         {
             EveryBodyKilled();
             StartCoroutine(WaitBeforeEnd());

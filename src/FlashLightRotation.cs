@@ -23,8 +23,9 @@ public class FlashLightRotation : MonoBehaviour
         // 57.29578 converts radians to degrees; the extra -180 turns the sprite to face the other
         // way from the movement.
         var delta = Quaternion.Euler(0, 0, Mathf.Atan2(dir.y, dir.x) * 57.29578f - 180);
-        // eulerAngles.z is always between 0 and 360, so this flips for any angle above 90.
-        if (Mathf.Abs(delta.eulerAngles.z) > 90)
+        // eulerAngles.z is always between 0 and 360, so this flips when the sprite points left,
+        // between 90 and 270.
+        if (Mathf.Abs(delta.eulerAngles.z - 180) < 90)
         {
             spriteRenderer.flipY = true;
         }

@@ -17,6 +17,7 @@ public class OneShot : Ability
     private float normalDamage;
 
     private GameObject rageModeSound;
+    private IEnumerator oneShotMode;
 
     private void Awake()
     {
@@ -33,7 +34,10 @@ public class OneShot : Ability
 
     public override void CallAability()
     {
-        StartCoroutine(StartOneShotMode());
+        if (oneShotMode != null)
+            StopCoroutine(oneShotMode);
+        oneShotMode = StartOneShotMode();
+        StartCoroutine(oneShotMode);
         Recall();
     }
 

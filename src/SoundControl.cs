@@ -16,7 +16,7 @@ public class SoundControl : MonoBehaviour
     private void Awake()
     {
         slider = GetComponent<Slider>();
-        audioLevel = PlayerPrefs.GetFloat("volume");
+        audioLevel = PlayerPrefs.GetFloat("volume", 1);
         // Log10 times 20 converts a linear 0 to 1 level to decibels, e.g. 0.5 gives about -6 dB, 1
         // gives 0 dB.
         audioMixer.SetFloat("volume",  Mathf.Log10(audioLevel) * 20);

@@ -46,9 +46,9 @@ public class UIShowCaseAnimation : MonoBehaviour
 
     private IEnumerator HideImage()
     {
-        while (image.color.a >= 100)
+        while (image.color.a > 0)
         {
-            image.color = Color.Lerp(image.color, new Color(255, 255, 255, 0), speedOfShowcase);
+            image.color = Color.Lerp(image.color, new Color(1, 1, 1, 0), speedOfShowcase);
 
             yield return null;
         }

@@ -63,8 +63,9 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, float> values = new Dictionary<string, float>();
 
-        public static float GetFloat(string key) => values.TryGetValue(key, out float value) ? value : 0;
+        public static float GetFloat(string key, float defaultValue = 0) => values.TryGetValue(key, out float value) ? value : defaultValue;
         public static void SetFloat(string key, float value) => values[key] = value;
+        public static void DeleteKey(string key) => values.Remove(key);
     }
 }
 

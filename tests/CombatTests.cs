@@ -92,7 +92,12 @@ public class CombatTests : LevelTest
         Assert.True(rage.isPlaying);
         Assert.Equal(sounds + 1, Count("RageSound"));
 
-        Run("wait 151");
+        Run("wait 100");
+        Level.Walkers[1].GetComponent<PeopleHealth>().DealDamage(100);
+        Run("wait 60");
+        Assert.Equal(200, area.damage);
+        Assert.True(rage.isPlaying);
+        Run("wait 91");
         Assert.Equal(60, area.damage);
         Assert.False(rage.isPlaying);
     }

@@ -16,13 +16,18 @@ public class PlayerTests : LevelTest
         Assert.True(cover.enabled && cover.fillAmount < 1);
         Assert.Equal(Vector2.zero, (Vector2)Level.Player.transform.position);
         Assert.False(Player<SpriteRenderer>().enabled);
+        var hud = Object.FindObjectOfType<UIShowCaseAnimation>().GetComponent<Image>();
+        hud.color = Color.white;
+        Events.UpdateUI.Invoke();
+        Run("wait 50");
+        Assert.True(hud.color.a < 0.01f);
 
         Run("click", "move 1 0", "wait 10");
         Assert.True(Events.isGameStarted);
         Assert.True(Player<SpriteRenderer>().enabled);
         Assert.True(Level.Player.transform.position.x > 0);
         Assert.True(Object.FindObjectOfType<BeiginTextHide>().GetComponent<SpriteRenderer>().color.a < 1);
-        Assert.True(Object.FindObjectOfType<UIShowCaseAnimation>().GetComponent<Image>().color.a > 0);
+        Assert.True(hud.color.a > 0);
         Run("wait 50");
         Assert.False(cover.enabled);
 
@@ -141,9 +146,15 @@ public class PlayerTests : LevelTest
     [Fact]
     public void VolumeIsSavedAndAppliedInDecibels()
     {
+        PlayerPrefs.DeleteKey("volume");
+        Level.Load();
+        Assert.True(Level.Mixer.GetFloat("volume", out float decibels));
+        Assert.Equal(0, decibels);
+        Assert.Equal(1, Object.FindObjectOfType<SoundControl>().GetComponent<Slider>().value);
+
         Run("volume 0.5");
         Assert.Equal(0.5f, PlayerPrefs.GetFloat("volume"));
-        Assert.True(Level.Mixer.GetFloat("volume", out float decibels));
+        Level.Mixer.GetFloat("volume", out decibels);
         Assert.Equal(-6.02f, decibels, 2);
 
         Level.Mixer.SetFloat("volume", 0);

@@ -97,6 +97,7 @@ public class WorldTests : LevelTest
         Assert.False(cover.enabled);
         Run("wait 2");
         Assert.True(cover.enabled);
+        Assert.Equal(sounds, Count("EndSound"));
         Run("wait 55");
         Assert.True(player == null);
         Assert.NotNull(Level.Player);
