@@ -20,9 +20,8 @@ public class FlashLightRotation : MonoBehaviour
 
     private void RotateFlashlight()
     {
-        // 57.29578 converts radians to degrees; the extra -180 turns the sprite to face the other
-        // way from the movement.
-        var delta = Quaternion.Euler(0, 0, Mathf.Atan2(dir.y, dir.x) * 57.29578f - 180);
+        // The extra -180 turns the sprite to face the other way from the movement.
+        var delta = Quaternion.Euler(0, 0, Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg - 180);
         // eulerAngles.z is always between 0 and 360, so this flips when the sprite points left,
         // between 90 and 270.
         if (Mathf.Abs(delta.eulerAngles.z - 180) < 90)
