@@ -44,7 +44,7 @@ public class GameTimer : MonoBehaviour
         while (time > 0f)
         {
             // Uses scaled time, so the countdown halts while paused with timeScale 0.
-            time -= Time.deltaTime / 1;
+            time -= Time.deltaTime;
             yield return null;
         }
 
